@@ -45,6 +45,7 @@ public class DangerousObject : MonoBehaviour
 					}
 				}
 				Application.LoadLevel("EndingScene");
+				return;
 			}
         	PlayerAvatar.player.HandleDeath();
 			print ("Player died from " + gameObject.name);
