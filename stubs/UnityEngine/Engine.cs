@@ -210,8 +210,8 @@ namespace UnityEngine
             GameObject copy = Copy(source, null, copies);
             foreach (var (from, to) in copies.Where(p => p.Key is Component && p.Key is not Transform))
                 for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
-                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (t != typeof(MonoBehaviour))
+                    if (t != typeof(MonoBehaviour))
+                        foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         {
                             object value = f.GetValue(from);
                             f.SetValue(to, value is Object v && copies.TryGetValue(v, out Object mapped) ? mapped : value);
