@@ -91,13 +91,11 @@ namespace UnityEngine
                     b.started = true;
                     Send(b, "Start");
                 }
-            foreach (MonoBehaviour b in objects.SelectMany(Behaviours).Where(b => b.started).ToList())
-                if (Live(b)) Send(b, "Update");
+            SendToStarted("Update");
             RunCoroutines();
             PhysicsStep();
             labels.Clear();
-            foreach (MonoBehaviour b in objects.SelectMany(Behaviours).Where(b => b.started).ToList())
-                if (Live(b)) Send(b, "OnGUI");
+            SendToStarted("OnGUI");
             DestroyPending();
             Input.EndFrame();
             if (pendingScene != null)
@@ -106,6 +104,13 @@ namespace UnityEngine
                 pendingScene = null;
                 Load(next);
             }
+        }
+
+        /// <summary>Sends a message to the started behaviours, skipping any that an earlier one ended.</summary>
+        static void SendToStarted(string message)
+        {
+            foreach (MonoBehaviour b in objects.SelectMany(Behaviours).Where(b => b.started).ToList())
+                if (Live(b)) Send(b, message);
         }
 
         /// <summary>Calls a public method on the scene's behaviours, as a UI button's click does.</summary>
@@ -272,10 +277,10 @@ namespace UnityEngine
         /// </summary>
         static void PhysicsStep()
         {
-            foreach (Rigidbody2D body in objects.Where(o => o.activeInHierarchy && !o.dying).SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList())
+            List<GameObject> present = objects.Where(o => o.activeInHierarchy && !o.dying).ToList();
+            foreach (Rigidbody2D body in present.SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList())
                 body.Step(Time.deltaTime);
-            List<Collider2D> colliders = objects.Where(o => o.activeInHierarchy && !o.dying)
-                .SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled && !c.dying).ToList();
+            List<Collider2D> colliders = present.SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled && !c.dying).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
