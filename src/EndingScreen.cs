@@ -46,7 +46,7 @@ public class EndingScreen : MonoBehaviour {
 		
 		
 		TimeSpan ts = TimeSpan.FromSeconds(Settings.settings.lastGameTime);
-		string time = string.Format("{0:D2}:{1:D2}:{2:D2}.{3:D2}", ts.Hours, ts.Minutes, ts.Seconds, ts.Milliseconds);
+		string time = string.Format("{0:D2}:{1:D2}:{2:D2}.{3:D3}", ts.Hours, ts.Minutes, ts.Seconds, ts.Milliseconds);
         endStats = "Time:\n" + time + 
 		"\nDeaths:\n" + Settings.settings.lastGameDeaths + "\n";
 		
@@ -58,7 +58,9 @@ public class EndingScreen : MonoBehaviour {
         //Record new time if appropriate
         // and deaths/wins
         AchievementManager.achievementManager.UpdateTime(ts.TotalSeconds, Settings.settings.gameType, Settings.settings.lastGameVictoryType > 0);
-        AchievementManager.achievementManager.IncreaseWinCount();
+        if (Settings.settings.lastGameVictoryType > 0) {
+            AchievementManager.achievementManager.IncreaseWinCount();
+        }
         AchievementManager.achievementManager.SaveData();
 	} 
 

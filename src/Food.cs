@@ -51,5 +51,6 @@ public class Food : MonoBehaviour {
 	/// </summary>
 	public void Reset() {
 		pickedUp = wasPickedUp;
+		spriteRenderer.enabled = !pickedUp;
 	}
 }

@@ -34,10 +34,10 @@ public class Room : MonoBehaviour {
 				HomeBat hb = go.GetComponent<HomeBat>();
 				if (hb) { homeBats.Add(hb); }
 			}
-			doors.Add(northDoor);
-			doors.Add(eastDoor);
-			doors.Add(southDoor);
-			doors.Add(westDoor);
+			if (northDoor) { doors.Add(northDoor); }
+			if (eastDoor) { doors.Add(eastDoor); }
+			if (southDoor) { doors.Add(southDoor); }
+			if (westDoor) { doors.Add(westDoor); }
 		}
 
 		// Rooms start hidden; one is shown only through ForceActivation.

@@ -61,9 +61,9 @@ public class Settings : MonoBehaviour
 			s.border = new RectOffset(1, 1, 1, 1);
 			s.normal.textColor = Color.red;
 			TimeSpan t = TimeSpan.FromSeconds(demoTime);
-			// Hours include whole days, so 300 s shows as "00:05:00.00".
+			// Hours include whole days, so 300 s shows as "00:05:00.000".
 			int days = t.Days * 24 + t.Hours;
-			string answer = string.Format("{0:D2}:{1:D2}:{2:D2}.{3:D2}", days, t.Minutes, t.Seconds, t.Milliseconds);
+			string answer = string.Format("{0:D2}:{1:D2}:{2:D2}.{3:D3}", days, t.Minutes, t.Seconds, t.Milliseconds);
 			GUI.Label(new Rect(0, 0, Screen.width, 100), "REMAINING DEMO TIME: " + answer, s);
         }
     }

@@ -136,9 +136,10 @@ public class RoomTests : Play
         Assert.Equal(ending, screen.endText);
         Assert.Matches("Time:\n00:00:0[6-9].*\nDeaths:\n0\n", screen.endStats);
         AchievementData record = AchievementManager.achievementManager.theAchievements;
-        Assert.Equal((1, 0), (record.totalWins, record.totalDeaths));
+        // Only an ending with the full heart counts as a win.
+        Assert.Equal((fullHeart ? 1 : 0, 0), (record.totalWins, record.totalDeaths));
         Assert.True(fullHeart ? record.timePlayGood < 10 : record.timePlayBad < 10);
-        Assert.Contains("\"totalWins\":1", File.ReadAllText(Path.Combine(data, "achievements.vg")));
+        Assert.Contains($"\"totalWins\":{record.totalWins}", File.ReadAllText(Path.Combine(data, "achievements.vg")));
 
         Hold(31);
         Assert.Equal(Color.red, Find<SpriteRenderer>("Flashbackground").color);

@@ -104,6 +104,11 @@ public class RunTests : Play
         Hold(1, "F2");
         Hold(1, "Select");
         Assert.Equal("TitleScreen", Engine.scene);
+
+        // A room whose door fields are left unset still saves and reloads.
+        Room unset = new GameObject("Attic").AddComponent<Room>();
+        unset.Save();
+        unset.Reload();
     }
 
     [Fact]
