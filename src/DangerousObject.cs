@@ -49,10 +49,10 @@ public class DangerousObject : MonoBehaviour
 			}
         	PlayerAvatar.player.HandleDeath();
 			print ("Player died from " + gameObject.name);
-            HomeBat tmp = gameObject.GetComponent<HomeBat>();
-            if(tmp != null) {
+            HomeBat homeBat = gameObject.GetComponent<HomeBat>();
+            if(homeBat != null) {
                 // A HomeBat that touches the player loses a point of HP itself.
-                tmp.HP -= 1;
+                homeBat.HP -= 1;
                 MusicManager.musicManager.PlayEnemyHit();
             }
 
@@ -60,17 +60,17 @@ public class DangerousObject : MonoBehaviour
 		}
         // if we killed an enemy with a laser
         if(collider.gameObject.tag == "Enemy" && gameObject.tag != "Enemy") {
-           HomeBat tmp = collider.gameObject.GetComponent<HomeBat>();
-            if(tmp != null) {
-                    tmp.HP -= 1;
+           HomeBat homeBat = collider.gameObject.GetComponent<HomeBat>();
+            if(homeBat != null) {
+                    homeBat.HP -= 1;
                     MusicManager.musicManager.PlayEnemyHit();
             }
             else {
-                DumbBat tmp2 = collider.gameObject.GetComponent<DumbBat>();
-                if(tmp2 != null )
+                DumbBat dumbBat = collider.gameObject.GetComponent<DumbBat>();
+                if(dumbBat != null )
                 {
-                    tmp2.HP -= 1;
-                    tmp2.FlashDamage();
+                    dumbBat.HP -= 1;
+                    dumbBat.FlashDamage();
                     MusicManager.musicManager.PlayEnemyHit();
                   
                 }

@@ -87,23 +87,23 @@ public class PlayerController : MonoBehaviour {
 		// Holding the mouse button replaces the key direction with one pointing from the player
 		// toward the cursor.
 		if (Input.GetMouseButton(0)) {
-			Vector3 pp = this.transform.position;
-			Vector3 tp = Input.mousePosition;
+			Vector3 playerPosition = this.transform.position;
+			Vector3 touchPosition = Input.mousePosition;
 			// ScreenToWorldPoint needs a distance from the camera in z.
-			tp.z = 10;
-			tp = Camera.main.ScreenToWorldPoint(tp);
+			touchPosition.z = 10;
+			touchPosition = Camera.main.ScreenToWorldPoint(touchPosition);
 			
-			if (tp.x > pp.x) {
+			if (touchPosition.x > playerPosition.x) {
 				moving.x = 1;
 			}
-			else if (tp.x < pp.x) {
+			else if (touchPosition.x < playerPosition.x) {
 				moving.x = -1;
 			}
 			
-			if (tp.y > pp.y) {
+			if (touchPosition.y > playerPosition.y) {
 				moving.y = 1;
 			}
-			else if (tp.y < pp.y) {
+			else if (touchPosition.y < playerPosition.y) {
 				moving.y = -1;
 			}
 		}

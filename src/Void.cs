@@ -33,23 +33,23 @@ public class Void : MonoBehaviour
         }
 
 		// At strength 1 and 60 fps this is 1 degree per frame.
-		float degreesPerSecond = (strength * 60) * Time.deltaTime;
-		transform.Rotate(0, 0, degreesPerSecond * 1);
+		float degreesThisFrame = (strength * 60) * Time.deltaTime;
+		transform.Rotate(0, 0, degreesThisFrame);
 		if (player) {
 			Vector3 direction = new Vector3();
 			if (player.transform.position.x > transform.position.x) {
 				// The sign points from the player toward the void, so the force pulls the player
 				// in.
-				direction.x = (degreesPerSecond) * -1 / 64;
+				direction.x = degreesThisFrame * -1 / 64;
 			}
 			else {
-				direction.x = (degreesPerSecond) * 1 / 64;
+				direction.x = degreesThisFrame * 1 / 64;
 			}
 			if (player.transform.position.y > transform.position.y) {
-				direction.y = (degreesPerSecond) * -1 / 64;
+				direction.y = degreesThisFrame * -1 / 64;
 			}
 			else {
-				direction.y = (degreesPerSecond) * 1 / 64;
+				direction.y = degreesThisFrame * 1 / 64;
 			}
 			// At 1 degree per frame each axis is 1/64, and scaled by 2560 that gives a force of 40
 			// per axis.
