@@ -51,7 +51,7 @@ public class BeamGenerator : MonoBehaviour {
                 timerCounter = 0;
                 Vector3 newPos = transform.position; // spawn position
                 newPos.z = -1;
-                Laser newLaser = Instantiate(laserbeam, newPos, Quaternion.identity) as Laser;  // instantiate bullet
+                Laser newLaser = Instantiate(laserbeam, newPos, Quaternion.identity);  // instantiate bullet
                 newLaser.gameObject.transform.parent = transform.parent;  // for tele room
                 newLaser.xSpeed = xSpeed;    // set speed
                 newLaser.ySpeed = ySpeed;

@@ -162,7 +162,7 @@ public class DumbBat : MonoBehaviour {
 	
 	void SpawnChild()
 	{
-		HomeBat newBat = Instantiate(spawnableBat, transform.position, Quaternion.identity) as HomeBat;
+		HomeBat newBat = Instantiate(spawnableBat, transform.position, Quaternion.identity);
         newBat.gameObject.transform.parent = transform.parent;
 		newBat.speed = 2;
 		newBat.isSpawn = true;

@@ -16,7 +16,7 @@ public class ParallaxScroller : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		Vector3 drift = (Vector3)(PlayerAvatar.player.body2D.velocity * (scrollFactor * Time.deltaTime));
+		Vector3 drift = PlayerAvatar.player.body2D.velocity * (scrollFactor * Time.deltaTime);
 		transform.localPosition = transform.localPosition - drift;
 	}
 }

@@ -83,7 +83,7 @@ public class PlayerAvatar : MonoBehaviour {
 		// Hidden where it died, with a fading copy of its sprite and the Game Over overlay.
 		spriteRenderer.enabled = false;
 		playerCollider.enabled = false;
-		PlayerDies dies = Instantiate(playerDies, transform.position, Quaternion.identity) as PlayerDies;
+		PlayerDies dies = Instantiate(playerDies, transform.position, Quaternion.identity);
 		dies.spriteRenderer.sprite = spriteRenderer.sprite;
 		Instantiate(gameOver, transform.position, Quaternion.identity);
 	}

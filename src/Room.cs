@@ -65,7 +65,7 @@ public class Room : MonoBehaviour {
 		// If the door is unset or startDoor is outside 0..3, the player stays at the camera's x
 		// and y.
 		Vector3 newPlayerPosition = new Vector3(pos.x, pos.y, PlayerAvatar.player.transform.position.z);
-		switch ((int)PlayerAvatar.player.startDoor) {
+		switch (PlayerAvatar.player.startDoor) {
 
 			case 0: // north
 				if (northDoor) {

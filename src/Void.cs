@@ -53,7 +53,7 @@ public class Void : MonoBehaviour
 			}
 			// At 1 degree per frame each axis is 1/64, and scaled by 2560 that gives a force of 40
 			// per axis.
-			player.body2D.AddForceAtPosition((Vector2)(direction * 2560), transform.position);
+			player.body2D.AddForceAtPosition(direction * 2560, transform.position);
 		}
 	}
 }
