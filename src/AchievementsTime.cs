@@ -37,8 +37,7 @@ public class AchievementsTime : MonoBehaviour
 		}
 		TimeSpan ts = TimeSpan.FromSeconds(seconds);
 		int hours = ts.Days *24 + ts.Hours;
-		string time = string.Format("{0:D2}:{1:D2}:{2:D2}.{3:D3}", hours, ts.Minutes, ts.Seconds,ts.Milliseconds);
-		return time;
+		return string.Format("{0:D2}:{1:D2}:{2:D2}.{3:D3}", hours, ts.Minutes, ts.Seconds,ts.Milliseconds);
 	}
 
 	

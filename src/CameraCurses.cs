@@ -47,8 +47,7 @@ public class CameraCurses : MonoBehaviour
             curseTimer = 0;
             // If i's small enough, the camera will just...roll.
 
-            Quaternion temp = transform.rotation;
-            print(temp);
+            print(transform.rotation);
             // Rotation accumulates: at 60 fps every frame passes the 0.01 s limit, giving about 6
             // degrees a second.
             transform.Rotate(0, 0, 0.1f*flip);

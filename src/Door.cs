@@ -142,9 +142,7 @@ public class Door : MonoBehaviour {
 			customGuiStyle.alignment = TextAnchor.LowerCenter;
 			customGuiStyle.border = new RectOffset(1,1,1,1);
 			
-			string finalString = "SPACE TO ENTER DOOR";
-
-			GUI.Label(new Rect(0, Screen.height-40, Screen.width, 20), finalString, customGuiStyle);
+			GUI.Label(new Rect(0, Screen.height-40, Screen.width, 20), "SPACE TO ENTER DOOR", customGuiStyle);
 		}
 	}
 

@@ -42,8 +42,6 @@ public class GameOver : MonoBehaviour {
 		customGuiStyle.alignment = TextAnchor.LowerCenter;
 		customGuiStyle.border = new RectOffset(1,1,1,1);
 		
-		string finalString = "SPACE TO CONTINUE / ESC TO QUIT";
-
-		GUI.Label(new Rect(0, Screen.height-40, Screen.width, 20), finalString, customGuiStyle);
+		GUI.Label(new Rect(0, Screen.height-40, Screen.width, 20), "SPACE TO CONTINUE / ESC TO QUIT", customGuiStyle);
 	}
 }

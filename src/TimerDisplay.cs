@@ -17,7 +17,6 @@ public class TimerDisplay : MonoBehaviour {
 	void Update () {
 		TimeSpan t = TimeSpan.FromSeconds(TheGame.theGame.gameTime);
 		// For example, 75.25 s shows "00:01:15.250"; Hours stays in 0..23.
-		string answer = string.Format("{0:D2}:{1:D2}:{2:D2}.{3:D3}", t.Hours, t.Minutes, t.Seconds, t.Milliseconds);
-		timerDisplay.text = answer;
+		timerDisplay.text = string.Format("{0:D2}:{1:D2}:{2:D2}.{3:D3}", t.Hours, t.Minutes, t.Seconds, t.Milliseconds);
 	}
 }

@@ -129,8 +129,7 @@ public class TitleScreen : MonoBehaviour
 			GUI.Label(new Rect(0, midY + i * 20, Screen.width, 20), text, gs);
 			i++;
         }
-		string desc = menuDescriptions[selected];
-		GUI.Label(new Rect(0, Screen.height - 40, Screen.width, 20), desc, gs);
+		GUI.Label(new Rect(0, Screen.height - 40, Screen.width, 20), menuDescriptions[selected], gs);
 
 		gs.fontSize = 100;
 		GUI.Label(new Rect(0, 0, Screen.width, 100), gameTitle, gs);
