@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs in the other rooms: pick-ups, switches, the void, lasers, bats and the win.</summary>
+/// <summary>Plays the other rooms: pick-ups, switches, the void, lasers, bats and the win.</summary>
 public class RoomTests : Play
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs in the entrance: the start of a run, moving, doors, keys, death and food.</summary>
+/// <summary>Plays the entrance: the start of a run, moving, doors, keys, death and food.</summary>
 public class RunTests : Play
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs on the other screens: the title menu, the volume, achievements and the web player.</summary>
+/// <summary>Plays the other screens: the title menu, the volume, achievements and the web player.</summary>
 public class ScreenTests : Play
 {
     [Fact]
